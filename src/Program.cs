@@ -19,6 +19,7 @@ namespace SloTray {
         private const string ICON_EXTENSION = "ico";
         private const string CONFIG_FILE = "SloTray.config";
         private const string DATA_FILE = "SloTray.dat";
+        private const string LOCK_FILE = "SloTray.lock";
         private const string ENCRYPT_KEY = "ThisIsTheHighScoreRecords";
         private const int MAX_ROTATION_TIME = 15000;
         private const int MINUTESTIMETRIAL_LIMIT = 10;
@@ -104,6 +105,7 @@ namespace SloTray {
         static int rotateCounter = 0;
         static bool autoMode = false;
         internal static bool silentMode = false;
+        static FileStream instanceLock = null;
 
 
         [STAThread]
@@ -121,6 +123,18 @@ namespace SloTray {
             //Reading configurations...
             DirectoryInfo appDataRootDirectory = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
             string appDataDirectoryName = Path.Combine(appDataRootDirectory.FullName, APP_DIR);
+            // Under Mono another instance is named after the runtime, so the check above misses
+            // it; the first instance also holds a lock on a file until it ends. A folder that can't
+            // be written leaves the lock out.
+            try {
+                Directory.CreateDirectory(appDataDirectoryName);
+                instanceLock = new FileStream(Path.Combine(appDataDirectoryName, LOCK_FILE), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                instanceLock.Lock(0, 1);
+            } catch (IOException) {
+                Application.Exit();
+                return;
+            } catch {
+            }
             try {
                 string configFileFullPath = Path.Combine(appDataDirectoryName, CONFIG_FILE);
                 FileInfo configFile = new FileInfo(configFileFullPath);
@@ -539,11 +553,11 @@ namespace SloTray {
             tryConsole = new NotifyIcon();
             tryConsole.Icon = iconGo;
             tryConsole.ContextMenuStrip = mnuMain;
-            tryConsole.Click += new EventHandler(tryConsole_Click);
+            tryConsole.MouseClick += new MouseEventHandler(tryConsole_Click);
             tryConsole.Visible = true;
 
             tryBet = new NotifyIcon();
-            tryBet.Click += new EventHandler(tryBet_Click);
+            tryBet.MouseClick += new MouseEventHandler(tryBet_Click);
             // Sets betMoney from the loaded bet, so it must run before the first spin.
             DisplayBet();
             tryBet.Visible = true;
@@ -1040,7 +1054,7 @@ namespace SloTray {
         }
 
         static void tryConsole_Click(object o, EventArgs e) {
-            // NotifyIcon.Click supplies MouseEventArgs; only the left button spins or stops.
+            // NotifyIcon.MouseClick supplies MouseEventArgs; only the left button spins or stops.
             if (!((MouseEventArgs)e).Button.Equals(MouseButtons.Left)) {
                 return;
             }
