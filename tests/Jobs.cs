@@ -24,6 +24,18 @@ namespace SloTray.Tests {
       get { return App.Get<List<Reel>>("reels"); }
     }
 
+    //--------------------
+    // An open window refuses spins; once it is closed, its field is null and a click spins.
+    //--------------------
+    private static void AssertHoldsSpinsUntilClosed(Form form, Func<Form> field) {
+      App.Click("tryConsole");
+      Assert.Equal("Waiting", App.Status);
+      App.OnUi(form.Close);
+      Assert.Null(field());
+      App.Click("tryConsole");
+      Assert.Equal("Rotating", App.Status);
+    }
+
     [Fact]
     public void StartShowsIconsWithSavedBet() {
       App.Start(prepare: dir => File.WriteAllText(Path.Combine(dir, "SloTray.config"), "<Config><Bet>3</Bet></Config>"));
@@ -88,12 +100,7 @@ namespace SloTray.Tests {
       for (int i = 0; i < 3; i++) {
         Assert.Equal(16 * Reels[i].Marks.Length, ((PictureBox)form.Controls["pctReel" + i]).BackgroundImage.Height);
       }
-      App.Click("tryConsole");
-      Assert.Equal("Waiting", App.Status);
-      App.OnUi(form.Close);
-      Assert.Null(Program.reelsForm);
-      App.Click("tryConsole");
-      Assert.Equal("Rotating", App.Status);
+      AssertHoldsSpinsUntilClosed(form, () => Program.reelsForm);
     }
 
     [Fact]
@@ -133,16 +140,11 @@ namespace SloTray.Tests {
         Assert.Equal("x" + payouts[mark - 1].ToString("#,##0"), form.Controls["lblPayout" + mark].Text);
         Assert.NotNull(((PictureBox)form.Controls["pctMark" + mark]).Image);
       }
-      App.Click("tryConsole");
-      Assert.Equal("Waiting", App.Status);
       App.Open("Options");
       Assert.False(App.Item("Options", "Payouts...").Available);
-      App.OnUi(form.Close);
-      Assert.Null(Program.payoutsForm);
+      AssertHoldsSpinsUntilClosed(form, () => Program.payoutsForm);
       App.Open("Options");
       Assert.True(App.Item("Options", "Payouts...").Available);
-      App.Click("tryConsole");
-      Assert.Equal("Rotating", App.Status);
     }
 
     [Fact]
@@ -165,12 +167,7 @@ namespace SloTray.Tests {
         credits[i] = string.Join(",", list.Items.Cast<ListViewItem>().Select(item => item.SubItems[0].Text + ":" + item.SubItems[2].Text));
       }
       Assert.Equal(new[] { "1:$900", "", "1:$1,700" }, credits);
-      App.Click("tryConsole");
-      Assert.Equal("Waiting", App.Status);
-      App.OnUi(form.Close);
-      Assert.Null(Program.highScoresForm);
-      App.Click("tryConsole");
-      Assert.Equal("Rotating", App.Status);
+      AssertHoldsSpinsUntilClosed(form, () => Program.highScoresForm);
     }
 
     [Fact]
