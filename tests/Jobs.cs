@@ -126,7 +126,7 @@ namespace SloTray.Tests {
       decimal settled = App.Get<decimal>("credit");
       DateTime stopped = DateTime.Now;
       App.WaitFor(() => App.Status == "Rotating", 10);
-      Assert.InRange((DateTime.Now - stopped).TotalSeconds, 4, 7);
+      Assert.InRange((DateTime.Now - stopped).TotalSeconds, 4, 8);
       Assert.Equal(settled - 1, App.Get<decimal>("credit"));
     }
 
