@@ -39,12 +39,17 @@ namespace SloTray {
         Graphics g = Graphics.FromImage(p);
         int t = 0;
         foreach (Mark m in reels[i].Marks) {
-          g.DrawImage(Program.MarkIcon((int)m).ToBitmap(), 0, (t++) * ICONSIZE.Height,
+          Bitmap b = Program.MarkIcon((int)m).ToBitmap();
+          g.DrawImage(b, 0, (t++) * ICONSIZE.Height,
               ICONSIZE.Width, ICONSIZE.Height);
+          b.Dispose();
         }
         pictureBox.BackgroundImageLayout = ImageLayout.None;
+        if (pictureBox.BackgroundImage != null) {
+          pictureBox.BackgroundImage.Dispose();
+        }
         pictureBox.BackgroundImage = p;
-        g = null;
+        g.Dispose();
 
         pictureBox.Refresh();
       }
