@@ -26,7 +26,7 @@ namespace SloTray {
         /// <summary>
         /// 10 * 60 * 1000 = 600,000 ms.
         /// </summary>
-        private const int MINUTESTIMETRIAL_LIFTIME = MINUTESTIMETRIAL_LIMIT * 60 * 1000;
+        private const int MINUTESTIMETRIAL_LIFETIME = MINUTESTIMETRIAL_LIMIT * 60 * 1000;
         private const int LIMITED_TIMES = 100;
         private const int WAITTIME_ON_AUTOMODE = 5000;
         private const int numberOfRecords = 10;
@@ -630,7 +630,7 @@ namespace SloTray {
                             if (playMode.Equals(PlayMode.MinutesTimeTrial)) {
                                 // A spin that settles after the ten minutes have run out ends the
                                 // game here, even when TimeTrial found it still Stopping.
-                                if ((DateTime.Now - timeTrialStart).TotalMilliseconds > MINUTESTIMETRIAL_LIFTIME) {
+                                if ((DateTime.Now - timeTrialStart).TotalMilliseconds > MINUTESTIMETRIAL_LIFETIME) {
                                     gameover = true;
                                 }
                             }
@@ -810,7 +810,7 @@ namespace SloTray {
         private static void TimeTrial() {
             while (true) {
                 TimeSpan ts = DateTime.Now - timeTrialStart;
-                if (ts.TotalMilliseconds > MINUTESTIMETRIAL_LIFTIME) {
+                if (ts.TotalMilliseconds > MINUTESTIMETRIAL_LIFETIME) {
                     // Time up during a spin starts the normal stop chain and the Stopped handler
                     // then ends the game; while Stopping nothing is done here because the handler
                     // checks the time itself; from Waiting the game ends at once.
@@ -948,7 +948,7 @@ namespace SloTray {
                 }
             } else if (playMode.Equals(PlayMode.MinutesTimeTrial)) {
                 TimeSpan ts = DateTime.Now - timeTrialStart;
-                if (ts.TotalMilliseconds > MINUTESTIMETRIAL_LIFTIME) {
+                if (ts.TotalMilliseconds > MINUTESTIMETRIAL_LIFETIME) {
                     willWrite = true;
                 }
             } else {
