@@ -59,8 +59,8 @@ namespace SloTray {
         internal static frmPayouts payoutsForm = null;
 
         static ContextMenuStrip mnuMain = null;
-        static NotifyIcon tryBet = null;
-        static NotifyIcon tryConsole = null;
+        static NotifyIcon trayBet = null;
+        static NotifyIcon trayConsole = null;
 
         static int numberOfReels = 3;
         /// <summary>
@@ -550,17 +550,17 @@ namespace SloTray {
             }));
 
             //Start Game
-            tryConsole = new NotifyIcon();
-            tryConsole.Icon = iconGo;
-            tryConsole.ContextMenuStrip = mnuMain;
-            tryConsole.MouseClick += new MouseEventHandler(tryConsole_Click);
-            tryConsole.Visible = true;
+            trayConsole = new NotifyIcon();
+            trayConsole.Icon = iconGo;
+            trayConsole.ContextMenuStrip = mnuMain;
+            trayConsole.MouseClick += new MouseEventHandler(trayConsole_Click);
+            trayConsole.Visible = true;
 
-            tryBet = new NotifyIcon();
-            tryBet.MouseClick += new MouseEventHandler(tryBet_Click);
+            trayBet = new NotifyIcon();
+            trayBet.MouseClick += new MouseEventHandler(trayBet_Click);
             // Sets betMoney from the loaded bet, so it must run before the first spin.
             DisplayBet();
-            tryBet.Visible = true;
+            trayBet.Visible = true;
 
             //Reels
             reels = new List<Reel>();
@@ -618,7 +618,7 @@ namespace SloTray {
                                     _reel.TrayIcon.Icon = iconMark[(int)_reel.CurrentMark];
                                 });
                             }
-                            tryConsole.Icon = iconStop2;
+                            trayConsole.Icon = iconStop2;
                             RecalcCredit();
 
                             bool gameover = false;
@@ -642,8 +642,8 @@ namespace SloTray {
                                 GameOver();
                             } else {
                                 rotateStatus = RotateStatus.Waiting;
-                                tryConsole.Icon = iconGo;
-                                tryConsole.ContextMenuStrip = mnuMain;
+                                trayConsole.Icon = iconGo;
+                                trayConsole.ContextMenuStrip = mnuMain;
                                 if (Program.autoMode) {
                                     AbortThread(autoModeThread);
                                     autoModeThread = new Thread(new ThreadStart(Program.AutoMode));
@@ -688,12 +688,12 @@ namespace SloTray {
                     }
                 });
                 Application.DoEvents();
-                if (tryBet != null) {
-                    tryBet.Dispose();
+                if (trayBet != null) {
+                    trayBet.Dispose();
                 }
                 Application.DoEvents();
-                if (tryConsole != null) {
-                    tryConsole.Dispose();
+                if (trayConsole != null) {
+                    trayConsole.Dispose();
                 }
             };
 
@@ -758,7 +758,7 @@ namespace SloTray {
         /// </summary>
         private static void NewRecord() {
             rotateStatus = RotateStatus.End;
-            tryConsole.Icon = iconStop2;
+            trayConsole.Icon = iconStop2;
             reels[0].TrayIcon.Icon = iconNewRecord[1];
             reels[1].TrayIcon.Icon = iconNewRecord[2];
             reels[2].TrayIcon.Icon = iconNewRecord[3];
@@ -774,10 +774,10 @@ namespace SloTray {
         /// </summary>
         private static void GameOver() {
             rotateStatus = RotateStatus.End;
-            tryConsole.Icon = iconStop2;
+            trayConsole.Icon = iconStop2;
             // The tooltip is set before WriteRecords because WriteRecords resets credit to
             // INITIAL_CREDIT.
-            tryConsole.Text = "$" + credit.ToString("#,##0");
+            trayConsole.Text = "$" + credit.ToString("#,##0");
             bool newRecord = WriteRecords();
             if (silentMode) {
                 reels[0].TrayIcon.Icon = iconQuit[4];
@@ -804,7 +804,7 @@ namespace SloTray {
             AbortThread(chanceModeThread);
             AbortThread(forceToStopThread);
             AbortThread(timeTrialThread);
-            tryConsole.ContextMenuStrip = mnuMain;
+            trayConsole.ContextMenuStrip = mnuMain;
         }
 
         private static void TimeTrial() {
@@ -816,7 +816,7 @@ namespace SloTray {
                     // checks the time itself; from Waiting the game ends at once.
                     if (rotateStatus.Equals(RotateStatus.Rotating)) {
                         rotateStatus = RotateStatus.Stopping;
-                        tryConsole.Icon = iconStop2;
+                        trayConsole.Icon = iconStop2;
                         targetIndex = 0;
                         reels[targetIndex++].Stop();
                     } else if (rotateStatus.Equals(RotateStatus.Waiting)) {
@@ -825,11 +825,11 @@ namespace SloTray {
                     AbortThread(timeTrialThread);
                     break;
                 }
-                tryConsole.Text = "$" + credit.ToString("#,##0");
+                trayConsole.Text = "$" + credit.ToString("#,##0");
                 // Whole elapsed minutes are subtracted: after 270 s it shows 10 - 4 = 6, and
                 // during the first minute it shows 10.
                 int limitMinute = MINUTESTIMETRIAL_LIMIT - (int)Math.Truncate(ts.TotalSeconds / 60);
-                tryConsole.Text += Environment.NewLine + "Rest:" + limitMinute.ToString() + "min.";
+                trayConsole.Text += Environment.NewLine + "Rest:" + limitMinute.ToString() + "min.";
                 Thread.Sleep(1000);
             }
         }
@@ -842,7 +842,7 @@ namespace SloTray {
             Thread.Sleep(MAX_ROTATION_TIME);
             if (rotateStatus.Equals(RotateStatus.Rotating)) {
                 rotateStatus = RotateStatus.Stopping;
-                tryConsole.Icon = iconStop2;
+                trayConsole.Icon = iconStop2;
                 targetIndex = 0;
                 reels[targetIndex++].Stop();
             }
@@ -855,15 +855,15 @@ namespace SloTray {
         /// </summary>
         private static void NowReach() {
             if (!silentMode) {
-                tryConsole.Icon = iconReach1;
+                trayConsole.Icon = iconReach1;
             }
             while (true) {
                 Thread.Sleep(200);
                 if (!silentMode) {
-                    if (tryConsole.Icon.Equals(iconReach1)) {
-                        tryConsole.Icon = iconReach2;
+                    if (trayConsole.Icon.Equals(iconReach1)) {
+                        trayConsole.Icon = iconReach2;
                     } else {
-                        tryConsole.Icon = iconReach1;
+                        trayConsole.Icon = iconReach1;
                     }
                 }
             }
@@ -875,7 +875,7 @@ namespace SloTray {
         private static void ChanceMode() {
             int chanceIndex = 1;
             if (!silentMode) {
-                tryConsole.Icon = iconChance[chanceIndex];
+                trayConsole.Icon = iconChance[chanceIndex];
             }
             while (true) {
                 Thread.Sleep(100);
@@ -884,7 +884,7 @@ namespace SloTray {
                     if (chanceIndex > 7) {
                         chanceIndex = 1;
                     }
-                    tryConsole.Icon = iconChance[chanceIndex];
+                    trayConsole.Icon = iconChance[chanceIndex];
                 }
             }
         }
@@ -894,9 +894,9 @@ namespace SloTray {
             // Spins only if auto play is still on, nothing is turning and this game has had a
             // spin; a fresh game therefore always begins with a manual click.
             if (autoMode && rotateStatus.Equals(RotateStatus.Waiting) && rotateCounter > 0) {
-                // Left-button args are built so the button check in tryConsole_Click lets the
+                // Left-button args are built so the button check in trayConsole_Click lets the
                 // automatic spin through.
-                tryConsole_Click(null, new MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 0, 0, 0));
+                trayConsole_Click(null, new MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 0, 0, 0));
             }
             autoModeThread.Abort();
         }
@@ -933,7 +933,7 @@ namespace SloTray {
             rotateCounter = 0;
             credit = INITIAL_CREDIT;
             SetConsoleText();
-            tryConsole.Icon = iconGo;
+            trayConsole.Icon = iconGo;
             rotateStatus = RotateStatus.Waiting;
         }
 
@@ -1053,7 +1053,7 @@ namespace SloTray {
             return newRecordFlag;
         }
 
-        static void tryConsole_Click(object o, EventArgs e) {
+        static void trayConsole_Click(object o, EventArgs e) {
             // NotifyIcon.MouseClick supplies MouseEventArgs; only the left button spins or stops.
             if (!((MouseEventArgs)e).Button.Equals(MouseButtons.Left)) {
                 return;
@@ -1065,7 +1065,7 @@ namespace SloTray {
             // Stopping only starts the chain: reel 0 stops here and each Stopped handler stops the
             // next.
             if (rotateStatus.Equals(RotateStatus.Rotating)) {//Stop
-                tryConsole.Icon = iconStop2;
+                trayConsole.Icon = iconStop2;
                 rotateStatus = RotateStatus.Stopping;
                 targetIndex = 0;
                 reels[targetIndex++].Stop();
@@ -1080,8 +1080,8 @@ namespace SloTray {
                 SetConsoleText();
                 // The menu is detached while the reels turn and restored when the spin settles or
                 // the game ends.
-                tryConsole.ContextMenuStrip = null;
-                tryConsole.Icon = iconStop1;
+                trayConsole.ContextMenuStrip = null;
+                trayConsole.Icon = iconStop1;
                 targetIndex = 0;
                 rotateStatus = RotateStatus.Rotating;
                 reels.ForEach(delegate(Reel tIcon) {
@@ -1108,22 +1108,22 @@ namespace SloTray {
         }
 
         static void SetConsoleText() {
-            tryConsole.Text = "$" + credit.ToString("#,##0");
+            trayConsole.Text = "$" + credit.ToString("#,##0");
             if (playMode.Equals(PlayMode.LimitedTimesTrial)) {
                 // After 98 spins it shows "Rest:2times", after 99 "Rest:Last time", after 100
                 // "Rest:None".
                 int limitRotate = LIMITED_TIMES - rotateCounter;
                 if (limitRotate.Equals(0)) {
-                    tryConsole.Text += Environment.NewLine + "Rest:None";
+                    trayConsole.Text += Environment.NewLine + "Rest:None";
                 } else if (limitRotate.Equals(1)) {
-                    tryConsole.Text += Environment.NewLine + "Rest:Last time";
+                    trayConsole.Text += Environment.NewLine + "Rest:Last time";
                 } else {
-                    tryConsole.Text += Environment.NewLine + "Rest:" + limitRotate.ToString() + "times";
+                    trayConsole.Text += Environment.NewLine + "Rest:" + limitRotate.ToString() + "times";
                 }
             }
         }
 
-        static void tryBet_Click(object o, EventArgs e) {
+        static void trayBet_Click(object o, EventArgs e) {
             if (!((MouseEventArgs)e).Button.Equals(MouseButtons.Left)) {
                 return;
             }
@@ -1141,8 +1141,8 @@ namespace SloTray {
 
         static void DisplayBet() {
             betMoney = BETMONEY[(int)bet];
-            tryBet.Icon = iconCoin[(int)bet];
-            tryBet.Text = "Bet:$" + betMoney;
+            trayBet.Icon = iconCoin[(int)bet];
+            trayBet.Text = "Bet:$" + betMoney;
         }
 
         static void RecalcCredit() {

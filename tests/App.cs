@@ -162,9 +162,9 @@ namespace SloTray.Tests {
     // Clicks Go, clicks Stop, and waits until the spin has settled.
     //--------------------
     internal static void Spin() {
-      Click("tryConsole");
+      Click("trayConsole");
       Assert.Equal("Rotating", Status);
-      Click("tryConsole");
+      Click("trayConsole");
       WaitFor(() => Status == "Waiting" || Status == "End");
     }
   }

@@ -17,7 +17,7 @@ namespace SloTray.Tests {
     }
 
     private static NotifyIcon Console {
-      get { return App.Get<NotifyIcon>("tryConsole"); }
+      get { return App.Get<NotifyIcon>("trayConsole"); }
     }
 
     private static List<Reel> Reels {
@@ -28,11 +28,11 @@ namespace SloTray.Tests {
     // An open window refuses spins; once it is closed, its field is null and a click spins.
     //--------------------
     private static void AssertHoldsSpinsUntilClosed(Form form, Func<Form> field) {
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       Assert.Equal("Waiting", App.Status);
       App.OnUi(form.Close);
       Assert.Null(field());
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       Assert.Equal("Rotating", App.Status);
     }
 
@@ -40,8 +40,8 @@ namespace SloTray.Tests {
     public void StartShowsIconsWithSavedBet() {
       App.Start(prepare: dir => File.WriteAllText(Path.Combine(dir, "SloTray.config"), "<Config><Bet>3</Bet></Config>"));
       Assert.True(Console.Visible);
-      Assert.True(App.Get<NotifyIcon>("tryBet").Visible);
-      Assert.Equal("Bet:$10", App.Get<NotifyIcon>("tryBet").Text);
+      Assert.True(App.Get<NotifyIcon>("trayBet").Visible);
+      Assert.Equal("Bet:$10", App.Get<NotifyIcon>("trayBet").Text);
       Assert.Equal("$500", Console.Text);
       Assert.Equal(3, Reels.Count);
       Assert.All(Reels, reel => Assert.True(reel.TrayIcon.Visible));
@@ -50,9 +50,9 @@ namespace SloTray.Tests {
     [Fact]
     public void SpinTakesBetAndPaysThreeAlike() {
       App.Start();
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       Assert.Equal("$499", Console.Text);
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       App.WaitFor(() => App.Status == "Waiting");
       int[] payouts = { 0, 5, 10, 50, 100, 500, 1000, 5000 };
       bool threeAlike = Reels[0].CurrentMark == Reels[1].CurrentMark && Reels[1].CurrentMark == Reels[2].CurrentMark;
@@ -65,8 +65,8 @@ namespace SloTray.Tests {
     public void BetCyclesOnLeftClick() {
       App.Start();
       foreach (string text in new[] { "Bet:$5", "Bet:$10", "Bet:$50", "Bet:$1" }) {
-        App.Click("tryBet");
-        Assert.Equal(text, App.Get<NotifyIcon>("tryBet").Text);
+        App.Click("trayBet");
+        Assert.Equal(text, App.Get<NotifyIcon>("trayBet").Text);
       }
     }
 
@@ -109,10 +109,10 @@ namespace SloTray.Tests {
       App.Menu("Options", "Silent Mode");
       Assert.True(App.Get<bool>("silentMode"));
       Icon[] before = Reels.Select(reel => reel.TrayIcon.Icon).ToArray();
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       System.Threading.Thread.Sleep(1000);
       Assert.Equal(before, Reels.Select(reel => reel.TrayIcon.Icon));
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       App.WaitFor(() => App.Status == "Waiting");
       Icon[] iconMark = App.Get<Icon[]>("iconMark");
       Assert.All(Reels, reel => Assert.Same(iconMark[(int)reel.CurrentMark], reel.TrayIcon.Icon));
@@ -186,7 +186,7 @@ namespace SloTray.Tests {
     [Fact]
     public void QuitSavesFilesAndEnds() {
       App.Start();
-      App.Click("tryBet");
+      App.Click("trayBet");
       App.Menu("Quit...");
       App.WaitFor(() => !App.Running, 10);
       Assert.Contains("<Bet>2</Bet>", File.ReadAllText(Path.Combine(App.Dir, "SloTray.config")));
@@ -215,7 +215,7 @@ namespace SloTray.Tests {
     [Fact]
     public void SavedStateComesBackAfterRestart() {
       App.Start();
-      App.Click("tryBet");
+      App.Click("trayBet");
       App.Menu("Options", "Silent Mode");
       App.Menu("Options", "Auto Mode");
       App.Set("credit", 800m);
@@ -227,7 +227,7 @@ namespace SloTray.Tests {
       Assert.DoesNotContain("Record", data);
       App.Start(keepFiles: true);
       Assert.Equal(PlayMode.MinutesTimeTrial, App.Get<PlayMode>("playMode"));
-      Assert.Equal("Bet:$5", App.Get<NotifyIcon>("tryBet").Text);
+      Assert.Equal("Bet:$5", App.Get<NotifyIcon>("trayBet").Text);
       Assert.True(App.Get<bool>("silentMode"));
       Assert.True(App.Get<bool>("autoMode"));
       Record record = Program.records[(int)PlayMode.Normal].Single();
@@ -239,7 +239,7 @@ namespace SloTray.Tests {
     public void ReelsLeftTurningStopAfterFifteenSeconds() {
       App.Start();
       DateTime started = DateTime.Now;
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       App.WaitFor(() => App.Status == "Stopping", 20);
       Assert.InRange((DateTime.Now - started).TotalSeconds, 14.5, 17);
       App.WaitFor(() => App.Status == "Waiting");

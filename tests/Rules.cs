@@ -57,15 +57,15 @@ namespace SloTray.Tests {
     [Fact]
     public void ThreeAlikePayBetTimesPayoutAndAReachAloneNothing() {
       App.Start();
-      App.Click("tryBet");
+      App.Click("trayBet");
       FillReels(Mark.Three, Mark.Three, Mark.Three);
       App.Spin();
       Assert.Equal(500 - 5 + 5 * 50, App.Get<decimal>("credit"));
       FillReels(Mark.One, Mark.One, Mark.Two);
-      App.Click("tryConsole");
-      App.Click("tryConsole");
+      App.Click("trayConsole");
+      App.Click("trayConsole");
       Icon[] reach = { App.Get<Icon>("iconReach1"), App.Get<Icon>("iconReach2") };
-      App.WaitFor(() => reach.Contains(App.Get<NotifyIcon>("tryConsole").Icon));
+      App.WaitFor(() => reach.Contains(App.Get<NotifyIcon>("trayConsole").Icon));
       App.WaitFor(() => App.Status == "Waiting");
       Assert.Equal(745 - 5, App.Get<decimal>("credit"));
     }
@@ -73,13 +73,13 @@ namespace SloTray.Tests {
     [Fact]
     public void BetAndSpinIgnoreOtherButtonsAndBetHoldsWhileTurning() {
       App.Start();
-      App.Click("tryBet", MouseButtons.Right);
-      App.Click("tryConsole", MouseButtons.Right);
-      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("tryBet").Text);
+      App.Click("trayBet", MouseButtons.Right);
+      App.Click("trayConsole", MouseButtons.Right);
+      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("trayBet").Text);
       Assert.Equal("Waiting", App.Status);
-      App.Click("tryConsole");
-      App.Click("tryBet");
-      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("tryBet").Text);
+      App.Click("trayConsole");
+      App.Click("trayBet");
+      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("trayBet").Text);
     }
 
     [Fact]
@@ -117,12 +117,12 @@ namespace SloTray.Tests {
       App.Set("rotateCounter", 99);
       App.Spin();
       Assert.Equal("End", App.Status);
-      App.Click("tryConsole");
+      App.Click("trayConsole");
       Assert.Equal("End", App.Status);
 
       App.Menu("Options", "Play Mode...", "MinutesTimeTrial");
-      App.Click("tryConsole");
-      App.WaitFor(() => App.Get<NotifyIcon>("tryConsole").Text.EndsWith("Rest:10min."), 5);
+      App.Click("trayConsole");
+      App.WaitFor(() => App.Get<NotifyIcon>("trayConsole").Text.EndsWith("Rest:10min."), 5);
       App.Set("timeTrialStart", DateTime.Now.AddMinutes(-11));
       App.WaitFor(() => App.Status == "End");
     }
@@ -133,7 +133,7 @@ namespace SloTray.Tests {
         File.WriteAllText(Path.Combine(dir, "SloTray.config"), "<Config><Bet>x</Bet><SilentMode>yes</SilentMode></Config>");
         File.WriteAllText(Path.Combine(dir, "SloTray.dat"), "not a record file");
       });
-      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("tryBet").Text);
+      Assert.Equal("Bet:$1", App.Get<NotifyIcon>("trayBet").Text);
       Assert.False(App.Get<bool>("silentMode"));
       Assert.All(Program.records, list => Assert.Empty(list));
       Assert.Equal("Waiting", App.Status);
