@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Xml;
 using SloTray.Properties;
-using SloTray;
 
 namespace SloTray {
     static class Program {
@@ -644,9 +643,9 @@ namespace SloTray {
                                 rotateStatus = RotateStatus.Waiting;
                                 trayConsole.Icon = iconGo;
                                 trayConsole.ContextMenuStrip = mnuMain;
-                                if (Program.autoMode) {
+                                if (autoMode) {
                                     AbortThread(autoModeThread);
-                                    autoModeThread = new Thread(new ThreadStart(Program.AutoMode));
+                                    autoModeThread = new Thread(new ThreadStart(AutoMode));
                                     autoModeThread.Start();
                                 }
                             }
@@ -896,7 +895,7 @@ namespace SloTray {
             if (autoMode && rotateStatus.Equals(RotateStatus.Waiting) && rotateCounter > 0) {
                 // Left-button args are built so the button check in trayConsole_Click lets the
                 // automatic spin through.
-                trayConsole_Click(null, new MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 0, 0, 0));
+                trayConsole_Click(null, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
             }
             autoModeThread.Abort();
         }
@@ -972,7 +971,7 @@ namespace SloTray {
                         if (record.Rank.Equals(0) && (rank.Equals(1))) {
                             newRecordFlag = true;
                         }
-                        record.Rank = rank; ;
+                        record.Rank = rank;
                     }
                 });
             }
@@ -1053,9 +1052,9 @@ namespace SloTray {
             return newRecordFlag;
         }
 
-        static void trayConsole_Click(object o, EventArgs e) {
-            // NotifyIcon.MouseClick supplies MouseEventArgs; only the left button spins or stops.
-            if (!((MouseEventArgs)e).Button.Equals(MouseButtons.Left)) {
+        static void trayConsole_Click(object o, MouseEventArgs e) {
+            // Only the left button spins or stops.
+            if (!e.Button.Equals(MouseButtons.Left)) {
                 return;
             }
             // No spin starts or stops while the reels, payouts or high-score window is referenced.
@@ -1123,8 +1122,8 @@ namespace SloTray {
             }
         }
 
-        static void trayBet_Click(object o, EventArgs e) {
-            if (!((MouseEventArgs)e).Button.Equals(MouseButtons.Left)) {
+        static void trayBet_Click(object o, MouseEventArgs e) {
+            if (!e.Button.Equals(MouseButtons.Left)) {
                 return;
             }
             if (!rotateStatus.Equals(RotateStatus.Waiting)) {
@@ -1229,9 +1228,7 @@ namespace SloTray {
                 ICryptoTransform desencrypt = sDes.CreateDecryptor();
                 cst = new CryptoStream(ms, desencrypt, CryptoStreamMode.Read);
                 sr = new StreamReader(cst, Encoding.UTF8);
-                string buffer = string.Empty;
-                buffer = sr.ReadToEnd();
-                return buffer;
+                return sr.ReadToEnd();
             } catch {
                 return string.Empty;
             } finally {

@@ -102,7 +102,7 @@ namespace SloTray {
     //--------------------
     // リール回転
     //--------------------
-    private System.Threading.Thread rotateThread = null;
+    private Thread rotateThread = null;
     internal void Rotate() {
       // 強制停止はオフる
       stopMode = false;
@@ -111,7 +111,7 @@ namespace SloTray {
       Program.AbortThread(rotateThread);
 
       // スレッドの開始
-      this.rotateThread = new System.Threading.Thread(Rotating);
+      this.rotateThread = new Thread(Rotating);
       this.rotateThread.Start();
     }
     //--------------------
@@ -156,7 +156,7 @@ namespace SloTray {
         MoveNext();
 
         // 待つ
-        System.Threading.Thread.Sleep(interval);
+        Thread.Sleep(interval);
       }
     }
 
