@@ -200,11 +200,11 @@ namespace SloTray {
                         ms = new MemoryStream();
                         // Inflates the whole file one byte at a time until ReadByte returns -1.
                         while (true) {
-                            int B = ds.ReadByte();
-                            if (B.Equals(-1)) {
+                            int b = ds.ReadByte();
+                            if (b.Equals(-1)) {
                                 break;
                             }
-                            ms.WriteByte((byte)B);
+                            ms.WriteByte((byte)b);
                         }
                         ds.Close();
                         // Any decryption failure yields an empty string, which makes the InnerXml
@@ -1083,8 +1083,8 @@ namespace SloTray {
                 trayConsole.Icon = iconStop1;
                 targetIndex = 0;
                 rotateStatus = RotateStatus.Rotating;
-                reels.ForEach(delegate(Reel tIcon) {
-                    tIcon.Rotate();
+                reels.ForEach(delegate(Reel reel) {
+                    reel.Rotate();
                 });
                 AbortThread(forceToStopThread);
                 forceToStopThread = new Thread(new ThreadStart(ForceToStop));

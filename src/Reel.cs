@@ -23,7 +23,7 @@ namespace SloTray {
       }
     }
 
-    private int CYCLE;
+    private int cycle;
 
     private Random rand;
     //--------------------
@@ -50,14 +50,14 @@ namespace SloTray {
 
     public bool CreateMarks(int[] markNumbersArray) {
       // マークの総数
-      CYCLE = 0;
-      Array.ForEach<int>(markNumbersArray, val => { CYCLE += val; });
-      aryMarks = new Mark[CYCLE];
+      cycle = 0;
+      Array.ForEach<int>(markNumbersArray, val => { cycle += val; });
+      aryMarks = new Mark[cycle];
 
-      // シャッフルのため0…CYCLE-1の値を入れたリスト
+      // シャッフルのため0…cycle-1の値を入れたリスト
       List<int> list = new List<int>();
       int i;
-      for (i = 0; i < CYCLE; i++) {
+      for (i = 0; i < cycle; i++) {
         list.Add(i);
       }
       int count = 0;
@@ -124,7 +124,7 @@ namespace SloTray {
     //--------------------
     internal void MoveNext() {
       currentIndex++;
-      if (currentIndex > CYCLE - 1) {
+      if (currentIndex > cycle - 1) {
         currentIndex = 0;
       }
       MarkChanged(this, EventArgs.Empty);
