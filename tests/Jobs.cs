@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SloTray.Tests {
   //--------------------
-  // One test a job of ../shared/JOBS.md, in its order
+  // One test for each job the program offers
   //--------------------
   public class Jobs : IDisposable {
     public void Dispose() {
