@@ -231,17 +231,15 @@ namespace SloTray {
                         doc.XmlResolver = null;
                         doc.InnerXml = xmlMarkup;
                         XmlNode root = doc.DocumentElement;
-                        // Inside this loop playMode names the XML node and hides the static field
-                        // of the same name.
-                        foreach (XmlNode playMode in root.ChildNodes) {
+                        foreach (XmlNode playModeNode in root.ChildNodes) {
                             PlayMode mode = PlayMode.Normal;
                             try {
                                 // A missing or unparseable Value attribute files that group's
                                 // records under Normal.
-                                mode = (PlayMode)int.Parse(playMode.Attributes["Value"].Value);
+                                mode = (PlayMode)int.Parse(playModeNode.Attributes["Value"].Value);
                             } catch {
                             }
-                            foreach (XmlNode node in playMode.ChildNodes) {
+                            foreach (XmlNode node in playModeNode.ChildNodes) {
                                 // Each record is read on its own; one with a missing or
                                 // unparseable field is skipped without affecting the others.
                                 try {
